@@ -20,8 +20,8 @@ public static class Scenes
 		Host.AddPrefab("Root", Root);
 		Host.AddPrefab("Tank_DamageSmoke", () => new GameObject("Tank_DamageSmoke"));
 		explosion = Host.AddPrefab("Explosion", () => Add<DamageSkill>("Explosion").gameObject);
-		Host.AddPrefab("Bullet/PlayerBullet", () => Bullet("PlayerBullet", "Enemy"));
-		Host.AddPrefab("Bullet/EnemyBullet", () => Bullet("EnemyBullet", "Player"));
+		Host.AddPrefab("Bullet/PlayerBullet", () => Bullet("PlayerBullet", "Player"));
+		Host.AddPrefab("Bullet/EnemyBullet", () => Bullet("EnemyBullet", "Enemy"));
 		enemy = Host.AddPrefab("Enemy", Enemy);
 		rocks = new[] { Host.AddPrefab("Rock", () => Rock(6)), Host.AddPrefab("BigRock", () => Rock(12)) };
 		Host.AddScene("MainMenu", MainMenu);
@@ -84,7 +84,7 @@ public static class Scenes
 	{
 		var tank = Add<EnemyTank>("Enemy");
 		tank.gameObject.tag = "Enemy";
-		Solid(tank.gameObject, new Vector3(6, 4, 8), 100, 2);
+		Solid(tank.gameObject, new Vector3(8, 10, 10), 100, 2);
 		tank.turret = Go("turret", tank.transform, new Vector3(0, 2, 0));
 		tank.shotPoint = Go("shotPoint", tank.turret.transform, new Vector3(0, 0, 6)).transform;
 		tank.parent = Go("parent", tank.transform).transform;
@@ -184,7 +184,7 @@ public static class Scenes
 		var tank = Add<Tank>("Tank");
 		tank.gameObject.tag = "Player";
 		tank.transform.position = new Vector3(500, 50, 500);
-		Solid(tank.gameObject, new Vector3(6, 4, 8), 10, 2);
+		Solid(tank.gameObject, new Vector3(8, 10, 10), 10, 2);
 		tank.turret = Go("turret", tank.transform, new Vector3(0, 2, 0));
 		tank.barrel = Go("barrel", tank.turret.transform, new Vector3(0, 0.5f, 2));
 		tank.shotPoint = Go("shotPoint", tank.barrel.transform, new Vector3(0, 0, 8)).transform;
