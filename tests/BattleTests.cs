@@ -92,7 +92,7 @@ public class BattleTests : GameTest
 		Assert.Equal("1x", Text("zoomValue"));
 		Run("click GUIManager ZoomButton", "click GUIManager ZoomButton", "click GUIManager ZoomButton", "click GUIManager ZoomButton");
 		Assert.Equal("8x", Text("zoomValue"));
-		Assert.Equal(7.5f, Get<Camera>("scopeCamera").fieldOfView);
+		Assert.Equal((7.5f, 8), (Get<Camera>("scopeCamera").fieldOfView, GUIManager.instance.zoomInt));
 		Run("click GUIManager ZoomInButton");
 		Assert.Equal(15f, Get<Camera>("scopeCamera").fieldOfView);
 	}

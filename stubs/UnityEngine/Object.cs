@@ -71,7 +71,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
-			if (c is Behaviour b && activeInHierarchy && transform != null)
+			if (c is Behaviour b && activeInHierarchy)
 				Host.Wake(b);
 			return c;
 		}

@@ -33,7 +33,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		const float forceStep = 0.02f;
+		const float fixedDeltaTime = 0.02f;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public float mass = 1f;
@@ -45,8 +45,8 @@ namespace UnityEngine
 			set => transform.position = value;
 		}
 
-		public void AddForce(Vector3 force) => velocity += force * forceStep / mass;
-		public void AddTorque(Vector3 torque) => angularVelocity += torque * forceStep / mass;
+		public void AddForce(Vector3 force) => velocity += force * fixedDeltaTime / mass;
+		public void AddTorque(Vector3 torque) => angularVelocity += torque * fixedDeltaTime / mass;
 
 		/// <summary>
 		/// Falls off linearly to zero at the radius; the upwards modifier lowers the apparent centre.
