@@ -34,8 +34,6 @@ namespace UnityEngine
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator N.Vector3(Vector3 v) => new N.Vector3(v.x, v.y, v.z);
 		public static implicit operator Vector3(N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
 

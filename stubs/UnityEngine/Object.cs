@@ -50,7 +50,6 @@ namespace UnityEngine
 		public int layer;
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get; internal set; }
-		public GameObject gameObject => this;
 
 		public GameObject(string name)
 		{
