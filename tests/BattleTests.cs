@@ -4,13 +4,6 @@ using Xunit;
 
 public class BattleTests : GameTest
 {
-	static Transform Tank => Host.Find("Tank").transform;
-
-	static GameObject Spawn(string prefab, Vector3 offset, float yaw = 0f)
-	{
-		return (GameObject)Object.Instantiate(Resources.Load(prefab), Tank.position + offset, Quaternion.Euler(0, yaw, 0));
-	}
-
 	[Fact]
 	public void LevelStartsWithTerrainRocksTimerAndMinimap()
 	{

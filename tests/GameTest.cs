@@ -24,4 +24,11 @@ public abstract class GameTest : IDisposable
 	protected static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
 
 	protected static string Text(string name) => Get<UILabel>(name).text;
+
+	protected static Transform Tank => Host.Find("Tank").transform;
+
+	protected static GameObject Spawn(string prefab, Vector3 offset, float yaw = 0f)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), Tank.position + offset, Quaternion.Euler(0, yaw, 0));
+	}
 }

@@ -4,8 +4,6 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
-	static Transform Tank => Host.Find("Tank").transform;
-
 	[Fact]
 	public void EnemiesSpawnFaceThePlayerAndTwoHitsWreckOne()
 	{
@@ -34,7 +32,7 @@ public class RoundTests : GameTest
 	public void EnemiesAlertUnder320AndBackOffUnder240()
 	{
 		Run("load Level", "wait 0.1");
-		var enemy = ((GameObject)Object.Instantiate(Resources.Load("Enemy"))).GetComponent<EnemyTank>();
+		var enemy = Spawn("Enemy", Vector3.zero).GetComponent<EnemyTank>();
 		foreach (var (distance, alerts, speedSign) in new[] { (200f, 1, -1f), (300f, 2, 1f), (400f, 2, 1f) })
 		{
 			enemy.transform.position = Tank.position + new Vector3(0, 0, distance);
@@ -49,7 +47,7 @@ public class RoundTests : GameTest
 	public void AnEnemyShellLowersTheArmorShakesAndFlashes()
 	{
 		Run("load Level", "wait 0.1");
-		Object.Instantiate(Resources.Load("Bullet/EnemyBullet"), Tank.position + new Vector3(0, 0, 15), Quaternion.Euler(0, 180, 0));
+		Spawn("Bullet/EnemyBullet", new Vector3(0, 0, 15), 180);
 		Vector3 camera = Host.Find("AboveCamera").transform.localPosition;
 		Run("wait 0.2");
 		Assert.Equal(0.96f, Get<UISlider>("damageValue").value);
