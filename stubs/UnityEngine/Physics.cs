@@ -14,8 +14,9 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal Vector3 Min => transform.position + Vector3.Scale(transform.lossyScale, center) - Extents;
-		internal Vector3 Max => transform.position + Vector3.Scale(transform.lossyScale, center) + Extents;
+		internal Vector3 Min => Center - Extents;
+		internal Vector3 Max => Center + Extents;
+		Vector3 Center => transform.position + Vector3.Scale(transform.lossyScale, center);
 		Vector3 Extents
 		{
 			get
@@ -109,9 +110,8 @@ namespace UnityEngine
 			return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
 		}
 
-		static bool Overlap(BoxCollider a, BoxCollider b)
+		static bool Overlap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
 		{
-			Vector3 aMin = a.Min, aMax = a.Max, bMin = b.Min, bMax = b.Max;
 			return Enumerable.Range(0, 3).All(i => aMin[i] <= bMax[i] && bMin[i] <= aMax[i]);
 		}
 
@@ -127,14 +127,14 @@ namespace UnityEngine
 				body.position += body.velocity * deltaTime;
 				body.transform.rotation = Quaternion.Euler(body.angularVelocity.x * Mathf.Rad2Deg * deltaTime, body.angularVelocity.y * Mathf.Rad2Deg * deltaTime, body.angularVelocity.z * Mathf.Rad2Deg * deltaTime) * body.transform.rotation;
 			}
-			var boxes = Boxes();
+			var boxes = Boxes().Select(box => (box, min: box.Min, max: box.Max, body: box.GetComponent<Rigidbody>() != null)).ToList();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					BoxCollider a = boxes[i], b = boxes[j];
-					if ((a.isTrigger || b.isTrigger) && (a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null) && Overlap(a, b))
-						now.Add((a, b));
+					var (a, b) = (boxes[i], boxes[j]);
+					if ((a.box.isTrigger || b.box.isTrigger) && (a.body || b.body) && Overlap(a.min, a.max, b.min, b.max))
+						now.Add((a.box, b.box));
 				}
 			var entered = now.Where(pair => !touching.Contains(pair)).ToList();
 			touching = now;
