@@ -102,9 +102,11 @@ public class EnemyTank : MonoBehaviour {
 
     /// <summary>
     /// damage starts at 1, so the second hit of 1 drops it below zero. The bar always loses half,
-    /// whatever d is.
+    /// whatever d is. A wrecked tank takes no more hits, so it is counted and replaced once.
     /// </summary>
     public void SetDamage(int d, Vector3 pos) {
+        if (this.damage < 0)
+            return;
         this.damage -= d;
         EnemySpawner.instance.hp[hpID].fillAmount -= 0.5f;
         if (this.damage < 0) {

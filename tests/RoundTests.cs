@@ -21,6 +21,7 @@ public class RoundTests : GameTest
 		Assert.Equal(0.5f, Get<UISprite>("hp" + enemy.hpID).fillAmount);
 		enemy.SetDamage(1, enemy.transform.position);
 		Assert.False(Host.Find("hp" + enemy.hpID).activeSelf);
+		enemy.SetDamage(1, enemy.transform.position);
 		Assert.Equal("1", Text("killedCountLabel"));
 		Run("wait 1.1");
 		Assert.False(enemy);
