@@ -260,12 +260,12 @@ public class GUIManager : MonoBehaviour {
 	/// level after 3 seconds.
 	/// </summary>
 	public IEnumerator ShowGameOverLabel(int type) {
-		GameObject tempGO = instance.gameOverLabel;
-		tempGO.SetActive(true);
+		GameObject label = instance.gameOverLabel;
+		label.SetActive(true);
 		if (type == 1){
-			tempGO.GetComponent<UILabel>().text = "time_out";
+			label.GetComponent<UILabel>().text = "time_out";
 		}
-		tempGO.GetComponent<TweenScale>().enabled = true;
+		label.GetComponent<TweenScale>().enabled = true;
 		yield return new WaitForSeconds(3);
 		GameManager.instance.EndLevel();
 		
@@ -276,11 +276,10 @@ public class GUIManager : MonoBehaviour {
 		if (sec<0){
 			sec = 0;
 		}
-		// The value is minutes and seconds despite the name hour; 125 gives 02:05, and whole hours
-		// are dropped.
+		// Minutes and seconds: 125 gives 02:05, and whole hours are dropped.
 		int min = (sec/60)%60;
-		int hour = (sec)%60;
-		timeLabel.text = string.Format("{0:D2}", min)+":" + string.Format("{0:D2}", hour);
+		int second = sec%60;
+		timeLabel.text = string.Format("{0:D2}", min)+":" + string.Format("{0:D2}", second);
 	
 	}
 	

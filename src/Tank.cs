@@ -37,7 +37,7 @@ public class Tank : MonoBehaviour {
             }
             instance = this;
             Init();
-            StartCoroutine(ReloadShot());
+            StartCoroutine(RoundTimer());
         }
     }
 
@@ -50,7 +50,6 @@ public class Tank : MonoBehaviour {
             return;
 
         RaycastHit hit;
-        hit = new RaycastHit();
 
         // Puts the tank 5 units above whatever is below it, or at y = 5 if nothing is hit.
         if (Physics.Raycast(transform.position, -Vector3.up, out hit)) {
@@ -61,9 +60,9 @@ public class Tank : MonoBehaviour {
     }
 
     /// <summary>
-    /// Despite its name, this is the round timer: it takes one second off per tick.
+    /// Takes one second off the round time per tick.
     /// </summary>
-    IEnumerator ReloadShot() {
+    IEnumerator RoundTimer() {
         while (true) {
             yield return new WaitForSeconds(1);
             GameLevel.currentTime--;
@@ -182,20 +181,20 @@ public class Tank : MonoBehaviour {
             
         float dx = -disPos.x * 20;
         float dy = -disPos.y * 20;
-        float dir = -dx / 15 / zoomInt;
-        turret.transform.Rotate(new Vector3(0, dir, 0));
-        float temp = focus.transform.position.y - ((dy / 390) / zoomInt);
-        float temp2 =0;
+        float yaw = -dx / 15 / zoomInt;
+        turret.transform.Rotate(new Vector3(0, yaw, 0));
+        float focusY = focus.transform.position.y - ((dy / 390) / zoomInt);
+        float pitch =0;
         // Focus height and barrel pitch only change while the new height stays within ±0.6, so the
         // two stay in step.
-        if (Mathf.Abs(temp) < 0.6) {
-            temp2 = 1 * dy / 15 / zoomInt;
-            focus.transform.position = new Vector3(focus.transform.position.x, temp, focus.transform.position.z);
-            barrel.transform.Rotate(new Vector3(temp2, 0, 0));
+        if (Mathf.Abs(focusY) < 0.6) {
+            pitch = dy / 15 / zoomInt;
+            focus.transform.position = new Vector3(focus.transform.position.x, focusY, focus.transform.position.z);
+            barrel.transform.Rotate(new Vector3(pitch, 0, 0));
             
         }
-        xAngle += dir;
-        yAngle -= temp2;
+        xAngle += yaw;
+        yAngle -= pitch;
     }
     float xAngle;
     float yAngle;
@@ -229,7 +228,7 @@ public class Tank : MonoBehaviour {
             GUIManager.instance.damageLabel.text = "Died!";
             StartCoroutine(GUIManager.instance.ShowGameOverLabel(0));
         } else {
-            GUIManager.instance.damageValue.value = (float)damage / 100.0f;
+            GUIManager.instance.damageValue.value = damage / 100.0f;
         }
         
         // Shake and fire effect play on every hit, including the lethal one.
