@@ -45,7 +45,7 @@ public class EnemySpawner : MonoBehaviour
 		StartCoroutine(SpawnTank(id));
 	}
 
-	private System.Collections.IEnumerator SpawnTank(int cn)
+	private System.Collections.IEnumerator SpawnTank(int slot)
 	{
 		// The same delay applies to first spawns and to respawns via MakeNewTank.
 		yield return new WaitForSeconds(timeSpawn);
@@ -54,16 +54,15 @@ public class EnemySpawner : MonoBehaviour
 		// height 200.
 		Vector3 pos = new Vector3(UnityEngine.Random.Range(100, radius), 200f, UnityEngine.Random.Range(100, radius));
 		RaycastHit hit;
-		hit = default(RaycastHit);
 
-		// On a miss nothing spawns and slot cn stays empty until MakeNewTank is called again.
+		// On a miss nothing spawns and the slot stays empty until MakeNewTank is called again.
 		if (Physics.Raycast(pos, -Vector3.up, out hit))
 		{
 			GameObject obj = (GameObject)Instantiate(Objectman[UnityEngine.Random.Range(0, Objectman.Length)], new Vector3(pos.x, hit.point.y + 7f, pos.z), Quaternion.identity);
 			obj.transform.LookAt(Tank.instance.transform.position);
-			hp[cn].gameObject.SetActive(true);
-			hp[cn].fillAmount = 1f;
-			obj.GetComponent<EnemyTank>().hpID = cn;
+			hp[slot].gameObject.SetActive(true);
+			hp[slot].fillAmount = 1f;
+			obj.GetComponent<EnemyTank>().hpID = slot;
 		}
 		else
 		{

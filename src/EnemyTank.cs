@@ -88,10 +88,10 @@ public class EnemyTank : MonoBehaviour {
 
         // The aim point is lifted by a random amount that grows with range. At distance 0.5 the
         // lift is between 2.5 and 17.5 units.
-        shotPoint.LookAt(new Vector3(target.x, Tank.instance.transform.position.y + Random.Range(5 * distance, 25 * distance + 5), target.z));
+        shotPoint.LookAt(new Vector3(target.x, target.y + Random.Range(5 * distance, 25 * distance + 5), target.z));
         shot = (GameObject)Instantiate(Resources.Load("Bullet/EnemyBullet"));
 
-        shot.transform.position = new Vector3(shotPoint.position.x, shotPoint.position.y, shotPoint.position.z);
+        shot.transform.position = shotPoint.position;
         shot.transform.rotation = shotPoint.rotation;
         if (shot.GetComponent<SkillBase>())
         {

@@ -32,8 +32,8 @@ public class GameLevel : MonoBehaviour
 	void Awake(){
 		terrain.GetComponent<Renderer>().material = materialList[UnityEngine.Random.Range(0,materialList.Length)];
 		// Integer Range excludes the max, so 5 to 49 rocks spawn.
-		int randRrock = UnityEngine.Random.Range(5,50);
-		for(int i =0;i< randRrock;i++){
+		int rockCount = UnityEngine.Random.Range(5,50);
+		for(int i =0;i< rockCount;i++){
 			GameObject obj = rockList [UnityEngine.Random.Range (0, rockList.Length)];
 			GameObject rock = (GameObject)Instantiate(obj);
 			rock.transform.localScale = rockParent.localScale;
