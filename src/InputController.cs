@@ -14,7 +14,7 @@ public class InputController : MonoBehaviour {
                 if (singleton == null) Debug.LogError("Error creating InputController.");
             }
 
-            return (InputController)singleton;
+            return singleton;
         }
     }
     float sensitivity = 0.5f;

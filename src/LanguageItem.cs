@@ -14,8 +14,7 @@ public class LanguageItem : MonoBehaviour {
 	/// <param name="lang">lang type</param>
 	public void InitialData(string lang){
 		// The same lang code drives the native name, English name and current-language check.
-		string name = LanguageWin.CodeToName(LocalizationSettings.GetLanguageEnum(lang));
-		this.name.text = name;
+		this.name.text = LanguageWin.CodeToName(LocalizationSettings.GetLanguageEnum(lang));
 		this.englishName.text = Language.CodeToEnglishName (LocalizationSettings.GetLanguageEnum (lang));
 		this.lang = lang;
 		// Only the item for the active language moves the glow onto itself.

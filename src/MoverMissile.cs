@@ -21,7 +21,7 @@ public class MoverMissile : MonoBehaviour
 		// With speed 0.5 and weight 0.5, this starts at 140 and loses 4 per second.
 		Speed = 140f * (GameManager.instance.speed + 0.5f);
 		SpeedMult = 4f * (GameManager.instance.weight + 0.5f);
-		Destroy(base.gameObject, LifeTime);
+		Destroy(gameObject, LifeTime);
 	}
 
 	private void Update()
@@ -33,7 +33,7 @@ public class MoverMissile : MonoBehaviour
 		}
 		// Drop builds at a third of 9.8 per second, and velocity is rewritten every frame.
 		ySpeed += 9.8f * Time.deltaTime / 3f;
-		GetComponent<Rigidbody>().velocity = Speed * base.gameObject.transform.forward;
-		GetComponent<Rigidbody>().velocity += new Vector3(0f, 0f - ySpeed, 0f);
+		GetComponent<Rigidbody>().velocity = Speed * transform.forward;
+		GetComponent<Rigidbody>().velocity += new Vector3(0f, -ySpeed, 0f);
 	}
 }

@@ -11,11 +11,11 @@ public class ThrowBombSkill : MonoBehaviour
 
 	private void Start()
 	{
-		if ((bool)base.GetComponent<Rigidbody>())
+		if (GetComponent<Rigidbody>())
 		{
 			// forward + up launches the bomb at 45 degrees; without a Rigidbody it just waits.
-			base.GetComponent<Rigidbody>().AddForce((base.transform.forward + Vector3.up) * Force);
-			base.GetComponent<Rigidbody>().AddTorque((base.transform.forward + Vector3.up) * Force);
+			GetComponent<Rigidbody>().AddForce((transform.forward + Vector3.up) * Force);
+			GetComponent<Rigidbody>().AddTorque((transform.forward + Vector3.up) * Force);
 		}
 		StartCoroutine(countdown());
 	}
@@ -26,8 +26,8 @@ public class ThrowBombSkill : MonoBehaviour
 		for (; ; )
 		{
 			yield return new WaitForSeconds(Dulation);
-			Instantiate(DamageSkill, base.transform.position, Quaternion.identity);
-			Destroy(base.gameObject);
+			Instantiate(DamageSkill, transform.position, Quaternion.identity);
+			Destroy(gameObject);
 		}
 	}
 }
