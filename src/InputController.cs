@@ -31,7 +31,7 @@ public class InputController : MonoBehaviour {
     /// <summary>
     /// Edges count as inside.
     /// </summary>
-    bool IsUseful(Vector2 pos) {
+    bool IsInTouchArea(Vector2 pos) {
         if (pos.x >= AreaTouch.xMin && pos.x <= AreaTouch.xMax && pos.y >= AreaTouch.yMin && pos.y <= AreaTouch.yMax)
             return true;
         return false;
